@@ -432,7 +432,6 @@ public class Gameplay : MonoBehaviour
     public void OnClickPause()
     {
 		ConsoliAds.Instance.ShowInterstitial(1);//Interstitial ad
-			SelectedMission++;
                 Time.timeScale = 0;
                 PausePanel.SetActive(true);
 
