@@ -122,6 +122,7 @@ namespace UnityEngine
             activeSelf = active;
             transform = ui ? new RectTransform() : new Transform();
             transform.gameObject = this;
+            transform.name = name;
             components.Add(transform);
             if (parent != null)
             {
