@@ -62,7 +62,8 @@ public static class Player
                 MainUtill.PlayBuySound = true;
                 break;
             case "wait":
-                for (int frame = 1; frame < float.Parse(words[1]) * 60; frame++) PlayerLoop.Frame();
+                float frames = float.Parse(words[1]) * 60;
+                for (int frame = 1; frame < frames; frame++) PlayerLoop.Frame();
                 break;
             case "state":
                 var steering = RCC_Settings.Instance;

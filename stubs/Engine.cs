@@ -31,14 +31,14 @@ namespace UnityEngine
             for (int i = 0; i < invokes.Count; i++)
             {
                 var (b, method, left) = invokes[i];
-                invokes[i] = (b, method, left - Time.deltaTime);
-                if (left - Time.deltaTime <= 0) { invokes.RemoveAt(i--); Call(b, method); }
+                if ((left -= Time.deltaTime) > 0) invokes[i] = (b, method, left);
+                else { invokes.RemoveAt(i--); Call(b, method); }
             }
             for (int i = 0; i < routines.Count; i++)
             {
                 var (routine, wait) = routines[i];
                 if ((wait -= Time.deltaTime) > 0) routines[i] = (routine, wait);
-                else if (routine.MoveNext()) routines[i] = (routine, (routine.Current as WaitForSeconds)?.seconds ?? 0);
+                else if (routine.MoveNext()) routines[i] = (routine, Wait(routine));
                 else routines.RemoveAt(i--);
             }
         }
@@ -80,8 +80,10 @@ namespace UnityEngine
         /// <summary>Starts a coroutine: it runs to its first yield now, then resumes each frame, or after a WaitForSeconds in scaled time.</summary>
         public static void Run(IEnumerator routine)
         {
-            if (routine.MoveNext()) routines.Add((routine, (routine.Current as WaitForSeconds)?.seconds ?? 0));
+            if (routine.MoveNext()) routines.Add((routine, Wait(routine)));
         }
+
+        static float Wait(IEnumerator routine) => (routine.Current as WaitForSeconds)?.seconds ?? 0;
     }
 
     public class Object
