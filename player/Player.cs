@@ -30,11 +30,12 @@ public static class Player
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
         var target = words.Length > 1 ? Find(words[1]) : null;
-        bool usable = target != null && target.activeInHierarchy && target.GetComponent<Button>() is { enabled: true };
+        var button = target?.GetComponent<Button>();
+        bool usable = target != null && target.activeInHierarchy && button is { enabled: true };
         switch (words[0])
         {
-            case "click" when usable && target.GetComponent<Button>().onClick != null:
-                target.GetComponent<Button>().onClick();
+            case "click" when usable && button.onClick != null:
+                button.onClick();
                 break;
             case "down" when usable && Scenes.Holds.ContainsKey(target):
                 Scenes.Holds[target].down();
