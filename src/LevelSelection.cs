@@ -102,7 +102,7 @@ public class LevelSelection : MonoBehaviour {
         BlackScreen.SetActive(true);
         // Fades the black screen in before the other menu is activated; that menu's own OnEnable
         // is expected to fade it out again.
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
         Next.SetActive(true);
     }
 
@@ -110,7 +110,7 @@ public class LevelSelection : MonoBehaviour {
     {
         Current.SetActive(false);
         BlackScreen.SetActive(true);
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
         Back.SetActive(true);
     }
 

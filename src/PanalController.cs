@@ -41,8 +41,7 @@ public class PanalController : MonoBehaviour
         // Shows an interstitial each time Next is pressed.
         ConsoliAds.Instance.ShowInterstitial(0);
         BlackScreen.SetActive(true);
-        // Alpha target is 255 rather than 1.
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
         Next.SetActive(true);
         // Current is hidden 0.1 s later, so both panels are briefly active together.
         Invoke("DisableCurrent",0.1f);
@@ -56,7 +55,7 @@ public class PanalController : MonoBehaviour
     public void OnClickBack()
     {
         BlackScreen.SetActive(true);
-        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 255, 0.25f);
+        LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(), 1, 0.25f);
         Back.SetActive(true);
         Invoke("DisableCurrent",0.1f);
     }
